@@ -47,6 +47,17 @@ public class PowerConnectDistanceChangeTests
     }
 
     [Fact]
+    public void ARepeatedBuildingTakesItsLastMultiplierAndABadMultiplierIsSkipped()
+    {
+        File.WriteAllLines(Cfg, ["[config]", "ChangeConfig = 电力感应塔,2;风力涡轮机,x;电力感应塔,3"]);
+        Loader.Start<PowerConnectChange>();
+        LDB.items.dataArray = [tower, turbine];
+        StorageComponent.LoadStatic();
+        Assert.Equal((30f, 12f), Range(tower));
+        Assert.Equal((10f, 4f), Range(turbine));
+    }
+
+    [Fact]
     public void LoadStaticBeforeItemDataChangesNothingAndIsRetried()
     {
         Loader.Start<PowerConnectChange>();

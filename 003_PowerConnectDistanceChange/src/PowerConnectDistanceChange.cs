@@ -30,11 +30,11 @@ namespace PowerConnectDistanceChange
 			for (int i = 0; i < arr.Length; i++)
 			{
 				var arr1 = arr[i].Split(',');
-				if (arr1.Length == 2)
+				if (arr1.Length == 2 && float.TryParse(arr1[1], NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out float multiplier))
 				{
-					// Add throws on a repeated building name, and float.Parse throws on a
-					// malformed multiplier, aborting Start before patching.
-					ChangeConfig.Add(arr1[0], float.Parse(arr1[1], CultureInfo.InvariantCulture));
+					// A repeated building name takes its last multiplier; an entry whose
+					// multiplier is not a number is skipped.
+					ChangeConfig[arr1[0]] = multiplier;
 					// Multipliers at or below one become one, so a listed building is never
 					// shrunk; for example 0.5 is stored as 1.
 					if (ChangeConfig[arr1[0]] <= 1)
