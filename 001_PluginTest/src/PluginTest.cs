@@ -112,13 +112,12 @@ namespace PluginTest
         static void Postfix(GameHistoryData __instance)
         {
             Debug.Log("开始加载GameHistordata功能");
-            GameHistoryData obrebex = __instance;
-            obrebex.miningCostRate = 机器挖掘倍率.Value; //挖矿机的挖矿倍率
-            obrebex.miningSpeedScale = 机器挖掘速度.Value; //挖矿机的挖矿速度
-            obrebex.solarSailLife = 太阳帆寿命.Value; //太阳帆的寿命
-            obrebex.solarEnergyLossRate = 太阳帆的损失率.Value; //太阳帆的损失率
-            obrebex.logisticDroneSpeed = 物流无人机速度.Value; //物流机器人的出发速度
-            obrebex.logisticDroneCarries = 物流无人机携带量.Value; // 物流机器人的携带量
+            __instance.miningCostRate = 机器挖掘倍率.Value; //挖矿机的挖矿倍率
+            __instance.miningSpeedScale = 机器挖掘速度.Value; //挖矿机的挖矿速度
+            __instance.solarSailLife = 太阳帆寿命.Value; //太阳帆的寿命
+            __instance.solarEnergyLossRate = 太阳帆的损失率.Value; //太阳帆的损失率
+            __instance.logisticDroneSpeed = 物流无人机速度.Value; //物流机器人的出发速度
+            __instance.logisticDroneCarries = 物流无人机携带量.Value; // 物流机器人的携带量
             Debug.Log("GameHistoryData加载成功");
         }
 
@@ -131,21 +130,20 @@ namespace PluginTest
         static void Postfix(Mecha __instance)
         {
             Debug.Log("开始加载机mecha功能");
-            Mecha obrebex = __instance;
-            obrebex.coreEnergyCap = 机器人能源.Value;
-            obrebex.walkPower = 机器人行走消耗电源.Value;
-            obrebex.miningPower = 机器挖掘能力.Value;
-            obrebex.miningSpeed = 机器人挖掘速度.Value;
-            obrebex.maxSailSpeed = 机甲最大航行速度.Value;
-            obrebex.maxWarpSpeed = 机甲最大曲速航行速度.Value;
-            obrebex.walkSpeed = 机甲行走速度.Value;
+            __instance.coreEnergyCap = 机器人能源.Value;
+            __instance.walkPower = 机器人行走消耗电源.Value;
+            __instance.miningPower = 机器挖掘能力.Value;
+            __instance.miningSpeed = 机器人挖掘速度.Value;
+            __instance.maxSailSpeed = 机甲最大航行速度.Value;
+            __instance.maxWarpSpeed = 机甲最大曲速航行速度.Value;
+            __instance.walkSpeed = 机甲行走速度.Value;
             // jumpSpeed takes the entry whose key names jump height. Both hold the same float
             // value; nothing is converted.
-            obrebex.jumpSpeed = 机甲跳跃高度.Value;
-            obrebex.jumpEnergy = 机甲跳跃能量消耗.Value;
-            obrebex.droneCount = 机甲无人机数量.Value;
-            obrebex.droneSpeed = 机甲无人机速度.Value;
-            obrebex.replicateSpeed = 机甲复制速度.Value;
+            __instance.jumpSpeed = 机甲跳跃高度.Value;
+            __instance.jumpEnergy = 机甲跳跃能量消耗.Value;
+            __instance.droneCount = 机甲无人机数量.Value;
+            __instance.droneSpeed = 机甲无人机速度.Value;
+            __instance.replicateSpeed = 机甲复制速度.Value;
 
             Debug.Log("mecha加载成功");
         }
@@ -159,11 +157,10 @@ namespace PluginTest
         static void Postfix(DysonSphere __instance)
         {
             Debug.Log("开始加载DysonSphere功能");
-            DysonSphere obrebex = __instance;
-            obrebex.energyGenPerSail = 戴森球每帆能源.Value; //戴森球每帆的能源
-            obrebex.energyGenPerNode = 戴森球每节点能源.Value;//戴森球每节点的能源
-            obrebex.energyGenPerFrame = 戴森球每帧的能源.Value;//戴森球每帧的能源
-            obrebex.energyGenPerShell = 戴森壳能量.Value;//戴森壳的能源
+            __instance.energyGenPerSail = 戴森球每帆能源.Value; //戴森球每帆的能源
+            __instance.energyGenPerNode = 戴森球每节点能源.Value;//戴森球每节点的能源
+            __instance.energyGenPerFrame = 戴森球每帧的能源.Value;//戴森球每帧的能源
+            __instance.energyGenPerShell = 戴森壳能量.Value;//戴森壳的能源
 
             Debug.Log("DysonSphere加载成功");
         }
