@@ -72,7 +72,7 @@ namespace PluginTest
            物流无人机速度 = Config.Bind("yiConfig", "物流无人机速度（初始值:8f）", 8f, "物流无人机速度");
            物流无人机携带量 = Config.Bind("yiConfig", "物流无人机携带量（初始值:25）", 25, "物流无人机携带量");
 
-          // This line and the ones at 87 and 93 use the same section and key, so they map to a
+          // This line and the two like it below use the same section and key, so they map to a
           // single entry shown as a divider. Its value is never read.
           Config.Bind("yiConfig", "---------------------------------------------------------------", 0.0, "2");
            机器人行走消耗电源 = Config.Bind("yiConfig", "机器人行走消耗电源（初始值:150000.0）", 150000.0, "机器人行走消耗电源");
