@@ -26,20 +26,20 @@ namespace PowerConnectDistanceChange
 			ChangeConfig = new Dictionary<string, float>();
 			ChangeConfigEntry = Config.Bind<string>("config", "_null", "当前版本支持修改的道具 电力感应塔 无线输电塔 卫星配电站 风力涡轮机 火力发电厂 微型聚变发电站 太阳能板 蓄电器 蓄电器（满） 射线接收站 能量枢纽 人造恒星");
 			ChangeConfigEntry = Config.Bind<string>("config", "ChangeConfig", "电力感应塔,1.5;无线输电塔,1.5", "增加的范围倍率 格式:道具名字,倍率;道具名字,倍率 可自行增加 间隔用的分号和逗号必须非英文符号");
-			var arr = ChangeConfigEntry.Value.Split(';');
-			for (int i = 0; i < arr.Length; i++)
+			var entries = ChangeConfigEntry.Value.Split(';');
+			for (int i = 0; i < entries.Length; i++)
 			{
-				var arr1 = arr[i].Split(',');
-				if (arr1.Length == 2 && float.TryParse(arr1[1], NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out float multiplier))
+				var parts = entries[i].Split(',');
+				if (parts.Length == 2 && float.TryParse(parts[1], NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out float multiplier))
 				{
 					// A repeated building name takes its last multiplier; an entry whose
 					// multiplier is not a number is skipped.
-					ChangeConfig[arr1[0]] = multiplier;
+					ChangeConfig[parts[0]] = multiplier;
 					// Multipliers at or below one become one, so a listed building is never
 					// shrunk; for example 0.5 is stored as 1.
-					if (ChangeConfig[arr1[0]] <= 1)
+					if (ChangeConfig[parts[0]] <= 1)
 					{
-						ChangeConfig[arr1[0]] = 1;
+						ChangeConfig[parts[0]] = 1;
 					}
 				}
 			}
