@@ -24,7 +24,7 @@ namespace PowerConnectDistanceChange
 		void Start()
 		{
 			ChangeConfig = new Dictionary<string, float>();
-			ChangeConfigEntry = Config.Bind<string>("config", "_null", "当前版本支持修改的道具 电力感应塔 无线输电塔 卫星配电站 风力涡轮机 火力发电厂 微型聚变发电站 太阳能板 蓄电器 蓄电器（满） 射线接收站 能量枢纽 人造恒星");
+			Config.Bind<string>("config", "_null", "当前版本支持修改的道具 电力感应塔 无线输电塔 卫星配电站 风力涡轮机 火力发电厂 微型聚变发电站 太阳能板 蓄电器 蓄电器（满） 射线接收站 能量枢纽 人造恒星");
 			ChangeConfigEntry = Config.Bind<string>("config", "ChangeConfig", "电力感应塔,1.5;无线输电塔,1.5", "增加的范围倍率 格式:道具名字,倍率;道具名字,倍率 可自行增加 间隔用的分号和逗号必须非英文符号");
 			var entries = ChangeConfigEntry.Value.Split(';');
 			for (int i = 0; i < entries.Length; i++)
