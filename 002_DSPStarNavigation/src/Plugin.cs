@@ -1,7 +1,6 @@
 using BepInEx;
 using UnityEngine.EventSystems;
 using HarmonyLib;
-using BepInEx.Configuration;
 
 namespace DSPStarNavigation
 {
